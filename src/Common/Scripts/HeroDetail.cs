@@ -1,0 +1,61 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class HeroDetail : MonoBehaviour, IListener
+{
+
+    public Image gaugeBuffCommon;
+    public Text lbBuffCommon;
+    public Text lbName;
+    public Text lbLv;
+    public Text lbDps;
+    public Text lbCondition;
+
+    // Use this for initialization
+    void Start()
+    {
+        EventManager.Instance.AddListener(EVENT_TYPE.UPDATE_NAME, this);
+    }
+
+    public void OnEvent(EVENT_TYPE Event_Type, Component Sender, object param = null)
+    {
+        if(Event_Type == EVENT_TYPE.UPDATE_NAME)
+        {
+            lbName.text = PlayFabAuthManager.Instance.PlayerName;
+        }
+    }
+
+    public void SetData(HeroData character)
+    {
+        Word word1 = WordManager.GetWordById(170001);
+
+        if (character.BuffNext == null)
+        {
+            gaugeBuffCommon.fillAmount = 1;
+            lbBuffCommon.text = WordManager.GetTextHasValue(word1, string.Format("{0}%", character.BuffPre.EffectBase * 100), character.BuffPre.ConditionLv.ToString());
+
+            lbCondition.text = string.Empty;
+        }
+        else
+        {
+            int lvPre = (character.BuffPre != null ? character.BuffPre.ConditionLv : 0);
+
+            int lvNext = character.BuffNext.ConditionLv;
+
+            int totalLv = lvNext - lvPre;
+
+            gaugeBuffCommon.fillAmount = totalLv == 0 ? 1 : (float)(character.Lv - lvPre) / (float)totalLv;
+
+            lbBuffCommon.text = WordManager.GetTextHasValue(word1, string.Format("{0}%", character.BuffNext.EffectBase * 100), character.BuffNext.ConditionLv.ToString());
+            lbCondition.text = string.Format("Lv. {0}", lvNext);
+        }
+        lbName.text = PlayFabAuthManager.Instance.PlayerName;
+        lbLv.text = character.Lv.ToString();
+        lbDps.text = Carry.Convert(character.AtkFinal);
+    }
+
+    public void OnEditName()
+    {
+        UiManager.Instance.ShowPopupChangeName();
+    }
+}

@@ -1,0 +1,128 @@
+using UnityEngine;
+
+public class EquipImageManager : MonoBehaviour {
+    private EquipImageData[] spe1Datas;
+
+    public static EquipImageManager Instance
+    {
+        get
+        {
+            return instance;
+        }
+
+        set
+        {
+        }
+    }
+
+    // Use this for initialization
+    void Awake () {
+        if (instance == null)
+        {
+            instance = this;
+
+            DontDestroyOnLoad(gameObject); 
+
+            LoadCsv();
+        }
+        
+        else
+        {
+            DestroyImmediate(gameObject);
+        }
+	}
+
+    private void LoadCsv()
+    {
+        //load csv
+        TextAsset textAssetDataIns = (TextAsset)Resources.Load("CSV/mst_EquipImage");
+        string[] data = textAssetDataIns.text.Split(new char[] { '\n' });
+
+        spe1Datas = new EquipImageData[data.Length - 1];
+        for (int i = 1; i < data.Length; i++)
+        {
+            string[] row = data[i].Split(new char[] { ',' });
+
+            spe1Datas[i - 1] = new EquipImageData(row);
+        }
+    }
+
+    private static EquipImageManager instance = null;   // Private instance variable
+
+    public string GetWeapon(int id)
+    {
+        for (int i = 0; i < spe1Datas.Length; i++)
+        {
+            if (spe1Datas[i].ID == id)
+            {
+                return string.Format("52_weapon{0:00}", spe1Datas[i].Weapon);
+            }
+        }
+
+        return "52_weapon3";
+    }
+
+    public string[] GetBody(int id)
+    {
+        string[] body = new string[5];
+        for (int i = 0; i < spe1Datas.Length; i++)
+        {
+            if (spe1Datas[i].ID == id)
+            {
+                string strTemp = string.Format("{0:00}", spe1Datas[i].Body);
+                body[0] = string.Format("42_UpperBody{0}", strTemp);
+                body[1] = string.Format("31_Rhand{0}", strTemp);
+                body[2] = string.Format("32_Lhand{0}", strTemp);
+                body[3] = string.Format("51_Rleg{0}", strTemp);
+                body[4] = string.Format("52_Lleg{0}", strTemp);
+
+                return body;
+            }
+        }
+        body[0] = "42_UpperBody";
+        body[1] = "31_Rhand";
+        body[2] = "32_Lhand";
+        body[3] = "51_Rleg";
+        body[4] = "52_Lleg";
+
+        return body;
+    }
+
+    public string[] GetHead(int id)
+    {
+        string[] head = new string[3];
+        for (int i = 0; i < spe1Datas.Length; i++)
+        {
+            if (spe1Datas[i].ID == id)
+            {
+                string strTemp = string.Format("{0:00}", spe1Datas[i].Head);
+                head[0] = string.Format("14_front_HAT{0}", strTemp);
+                if (spe1Datas[i].Head1 != 0)
+                {
+                    head[1] = string.Format("15_back_HAT{0:00}", spe1Datas[i].Head1);
+                }
+                head[2] = "12_fronthair";
+                if (spe1Datas[i].Head == 1
+                    || spe1Datas[i].Head == 4
+                    || spe1Datas[i].Head == 20
+                    || spe1Datas[i].Head == 31
+                    || spe1Datas[i].Head == 34)
+                {
+                    head[2] = "12_fronthair3";
+                }
+                if (spe1Datas[i].Head == 2
+                    || spe1Datas[i].Head == 3
+                    || spe1Datas[i].Head == 11)
+                {
+                    head[2] = "12_fronthair2";
+                }
+
+                return head;
+            }
+        }
+        head[0] = "14_front_HAT4";
+        head[1] = string.Empty;
+        head[2] = "12_fronthair";
+        return head;
+    }
+}
