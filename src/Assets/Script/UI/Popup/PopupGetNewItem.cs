@@ -71,7 +71,7 @@ public class PopupGetNewItem : MonoBehaviour
         {
             string name1 = WordManager.GetText(WordManager.GetWord((int)WORD_TYPE.STATUS,lst[0].EffectType,lst[0].EffectTarget));
             string v1 = Carry.ConvetEf(lst[0].EffectType, lst[0].EffectTarget, lst[0].EffectFinal);
-            lbEffect1.text = string.Format("\n{0}: {1}", name1, v1);
+            lbEffect1.text += string.Format("\n{0}: {1}", name1, v1);
             if (lst.Count >= 2)
             {
                 string name2 = WordManager.GetText(WordManager.GetWord((int)WORD_TYPE.STATUS, lst[1].EffectType, lst[1].EffectTarget));

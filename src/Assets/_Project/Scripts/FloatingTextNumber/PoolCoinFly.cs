@@ -63,7 +63,7 @@ public class PoolCoinFly : MonoBehaviour, IListener
         }
     }
 
-    public void MoveDirect(Vector3 startPos, int idRes, double resValue, int numCoin, bool isToplayer = false)
+    public void MoveDirect(Vector3 startPos, int idRes, double resValue, int numCoin = 1, bool isToplayer = false)
     {
         resValue = Common.RoundUp(resValue);
         if (resValue < numCoin)

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class MyButtonEvent : MonoBehaviour
+{
+    public delegate void OnButtonClick();
+    public event OnButtonClick OnClick;
+
+    public void OnClickButton()
+    {
+        if (OnClick != null)
+        {
+            OnClick();
+        }
+    }
+}

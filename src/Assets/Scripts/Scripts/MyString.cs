@@ -1,0 +1,5 @@
+public struct MyString
+{
+    public string s1;
+    public string s2;
+}
