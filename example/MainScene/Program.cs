@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Reflection;
+using Spine.Unity;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -135,7 +136,7 @@ public static class Program
         throw new ArgumentException(string.Format("no method {0} with {1} arguments on {2}", method, args.Length, go.name));
     }
 
-    // every active label, as the screen shows it
+    // every active label, and what the dressed skeletons wear, as the screen shows them
     static void Show()
     {
         foreach (Text label in UnityEngine.Object.FindObjectsOfType<Text>())
@@ -143,6 +144,18 @@ public static class Program
             if (!string.IsNullOrEmpty(label.text))
             {
                 Console.WriteLine("{0}: {1}", label.name, label.text.Replace("\n", " "));
+            }
+        }
+        foreach (SkeletonAnimation spine in UnityEngine.Object.FindObjectsOfType<SkeletonAnimation>())
+        {
+            List<string> slots = new List<string>();
+            foreach (KeyValuePair<string, string> slot in spine.skeleton.Attachments)
+            {
+                slots.Add(slot.Key + "=" + slot.Value);
+            }
+            if (slots.Count > 0)
+            {
+                Console.WriteLine("{0}: skin {1}, {2}", spine.name, spine.skeleton.Skin, string.Join(" ", slots));
             }
         }
     }

@@ -39,6 +39,7 @@ namespace Spine
         public void SetSkin(string skinName) { Skin = skinName; }
         public void SetAttachment(string slotName, string attachmentName) { attachments[slotName] = attachmentName; }
         public string GetAttachment(string slotName) { return attachments.TryGetValue(slotName, out string a) ? a : null; }
+        public IReadOnlyDictionary<string, string> Attachments { get { return attachments; } }
 
         public Bone FindBone(string boneName)
         {
