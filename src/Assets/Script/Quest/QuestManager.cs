@@ -192,6 +192,7 @@ public class QuestManager : MonoBehaviour , IListener
                 SaveQuestId();
                 SaveQuestCondition(currentQuest[i]);
                 SaveQuestValue(currentQuest[i]);
+                CheckQuestFinish();
                 return currentQuest[i];
             }
         }
