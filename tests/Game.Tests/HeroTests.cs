@@ -58,7 +58,7 @@ public class HeroTests : SceneTest
         Assert.Null(buffs.GetNextBuffHero(800));
         Assert.Equal(1, buffs.GetValueUpHeroBuff(10, 24));
         Assert.Equal(2, buffs.GetValueUpHeroBuff(9, 10));
-        Assert.Equal(4, buffs.GetValueUpHeroBuff(1, 25));
+        Assert.Equal(3, buffs.GetValueUpHeroBuff(1, 25));
     }
 
     [Fact]

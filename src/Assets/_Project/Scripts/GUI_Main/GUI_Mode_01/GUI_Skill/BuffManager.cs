@@ -160,18 +160,23 @@ public class BuffManager : MonoBehaviour
         }
     }
 
-    // what the hero's buffs crossed between the two levels multiply the damage by
+    // how much the hero's buffs (added up in the damage effect) grow from one level to the other
     public float GetValueUpHeroBuff(int lvCurrent, int lvNext)
     {
-        float value = 1;
+        float valueCurrent = 1;
+        float valueNext = 1;
         for (int i = 0; i < buffDatas.Length; i++)
         {
             BuffData buff = buffDatas[i];
-            if (buff.Type == TypeHero && lvCurrent < buff.ConditionLv && buff.ConditionLv <= lvNext)
+            if (buff.Type == TypeHero && buff.ConditionLv <= lvCurrent)
             {
-                value *= 1 + buff.EffectBase;
+                valueCurrent += buff.EffectBase;
+            }
+            if (buff.Type == TypeHero && buff.ConditionLv <= lvNext)
+            {
+                valueNext += buff.EffectBase;
             }
         }
-        return value;
+        return valueNext / valueCurrent;
     }
 }
