@@ -52,7 +52,12 @@ public class SkillTests : SceneTest
         Assert.Equal(20, Mana.ManaValue);
         Engine.Wait(1);
         Assert.True(MobHp < 10);
-        Engine.Wait(10);
+        ManaManager.Instance.UpdateManaValue(30);
+        SkillManager.Instance.ActiveSkill(2);
+        Assert.Equal(50, Mana.ManaValue);
+        Engine.Wait(8);
+        Assert.NotNull(GameObject.Find("HeroShadow"));
+        Engine.Wait(2);
         Assert.Null(GameObject.Find("HeroShadow"));
     }
 

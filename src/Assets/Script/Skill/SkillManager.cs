@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 public class SkillManager : MonoBehaviour
@@ -21,6 +22,7 @@ public class SkillManager : MonoBehaviour
     string KeySkillLv = "SkillLv";
     SkillData[] skillDatas;
     Sprite[] spriteIcons;
+    List<SkillData> m_SkillsRunning = new List<SkillData>();
 
     void Awake()
     {
@@ -102,7 +104,7 @@ public class SkillManager : MonoBehaviour
     public void ActiveSkill(int id)
     {
         SkillData skill = GetSkill(id);
-        if (skill == null || skill.Level == 0)
+        if (skill == null || skill.Level == 0 || m_SkillsRunning.Contains(skill))
         {
             return;
         }
@@ -130,7 +132,9 @@ public class SkillManager : MonoBehaviour
 
     IEnumerator EndSkill(SkillData skill)
     {
+        m_SkillsRunning.Add(skill);
         yield return new WaitForSeconds(skill.Duration);
+        m_SkillsRunning.Remove(skill);
         if (skill.Id == 2)
         {
             Hero.Instance.Clone(skill, false);
