@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine's Component, Behaviour and MonoBehaviour (Unity can't be had here): the parts of
 // a GameObject, the enabled flag, coroutines and their yield values (Engine runs them).
-using System;
 using System.Collections;
 
 namespace UnityEngine
@@ -11,7 +10,7 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return owner; } }
         public Transform transform { get { return owner.transform; } }
-        public string tag { get { return owner.tag; } set { owner.tag = value; } }
+        public string tag { get { return owner.tag; } }
         public override string name
         {
             get { return owner != null ? owner.name : base.name; }
@@ -19,8 +18,6 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return owner.GetComponent(type); }
-        public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
 
         internal virtual void OnAttach() { }
 
@@ -44,7 +41,6 @@ namespace UnityEngine
 
         // Runs the routine at once up to its first yield.
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-        public void StopAllCoroutines() { Engine.StopCoroutinesOf(this); }
     }
 
     public sealed class Coroutine

@@ -61,11 +61,10 @@ namespace UnityEngine
             Input.down = false;
         }
 
-        // Frames of `frame` seconds (the last one shorter) until `seconds` have passed.
-        public static void Wait(float seconds, float frame = FrameTime)
+        // Frames of FrameTime seconds (the last one shorter) until `seconds` have passed.
+        public static void Wait(float seconds)
         {
-            if (frame <= 0f) throw new ArgumentOutOfRangeException(nameof(frame));
-            for (double left = seconds; left > Eps; left -= frame) Frame((float)Math.Min(frame, left));
+            for (double left = seconds; left > Eps; left -= FrameTime) Frame((float)Math.Min(FrameTime, left));
         }
 
         // A tap at that screen point: mouse button 0 is down during the one frame this runs.
@@ -244,7 +243,6 @@ namespace UnityEngine
     {
         internal static double now;
         public static float deltaTime { get; internal set; }
-        public static float time { get { return (float)now; } }
         public static float timeScale { get; set; } = 1f;
     }
 

@@ -20,12 +20,8 @@ namespace UnityEngine
         public float radius = 0.5f;
     }
 
-    // The ground is not modelled: collider and gameObject are null.
-    public class Collision2D
-    {
-        public Collider2D collider { get; internal set; }
-        public GameObject gameObject { get; internal set; }
-    }
+    // The ground is not modelled: a collision tells nothing.
+    public class Collision2D { }
 
     public struct RaycastHit2D
     {

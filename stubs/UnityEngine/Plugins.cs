@@ -36,11 +36,8 @@ public class UM_NotificationController : SA.Common.Pattern.Singleton<UM_Notifica
 {
     public class Notification
     {
-        public Notification(int id, string title, string message, int seconds) { Id = id; Title = title; Message = message; Seconds = seconds; }
+        public Notification(int id) { Id = id; }
         public int Id { get; }
-        public string Title { get; }
-        public string Message { get; }
-        public int Seconds { get; }
     }
 
     readonly List<Notification> scheduled = new List<Notification>();
@@ -50,7 +47,7 @@ public class UM_NotificationController : SA.Common.Pattern.Singleton<UM_Notifica
 
     public int ScheduleLocalNotification(string title, string message, int seconds)
     {
-        var n = new Notification(++lastId, title, message, seconds);
+        var n = new Notification(++lastId);
         scheduled.Add(n);
         Console.WriteLine("[notification] #" + n.Id + " in " + seconds + "s: " + title + " - " + message);
         return n.Id;
@@ -64,7 +61,7 @@ public class UM_NotificationController : SA.Common.Pattern.Singleton<UM_Notifica
 
 namespace UnityEngine.Advertisements
 {
-    public enum ShowResult { Failed, Skipped, Finished }
+    public enum ShowResult { Finished }
 
     public class ShowOptions
     {

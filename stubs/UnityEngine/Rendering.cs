@@ -1,12 +1,11 @@
 // Stand-in for UnityEngine's renderers, camera and audio (Unity can't be had here): nothing is drawn or heard;
-// the values the game sets are kept, plays are counted, and screen and world points coincide.
+// the values the game sets are kept, audio is silent, and screen and world points coincide.
 namespace UnityEngine
 {
     public class Renderer : Component
     {
         public int sortingOrder;
         public string sortingLayerName = "Default";
-        public bool enabled = true;
     }
 
     public class SpriteRenderer : Renderer
@@ -37,10 +36,6 @@ namespace UnityEngine
 
     public class AudioSource : Component
     {
-        public AudioClip clip;
-
-        public int playCount { get; private set; }
-        public void Play() { playCount++; }
-        public void PlayOneShot(AudioClip clip) { playCount++; }
+        public void PlayOneShot(AudioClip clip) { }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine's Resources, TextAsset and Sprite (Unity can't be had here): the prefabs the scene
-// registers (Engine.Prefab) and the text files copied to the output's Resources/ folder.
+// registers (Engine.Prefab) and the CSV files copied to the output's Resources/ folder; no art.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -16,7 +16,7 @@ namespace UnityEngine
         public static Object Load(string path) { return Load(path, typeof(Object)); }
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 
-        // A registered prefab (or its component of that type), else Resources/<path>.csv or .txt as a TextAsset.
+        // A registered prefab (or its component of that type), else Resources/<path>.csv as a TextAsset.
         public static Object Load(string path, Type type)
         {
             if (prefabs.TryGetValue(path, out GameObject prefab) && prefab != null)
@@ -25,23 +25,12 @@ namespace UnityEngine
                 if (type.IsInstanceOfType(found)) return found;
             }
             if (!type.IsAssignableFrom(typeof(TextAsset))) return null;
-            foreach (string extension in new[] { ".csv", ".txt" })
-            {
-                string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + extension);
-                if (File.Exists(file)) return new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) };
-            }
-            return null;
+            string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".csv");
+            return File.Exists(file) ? new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) } : null;
         }
 
-        // The registered assets under that folder that are (or have) a T; no art ships, so no Sprite.
-        public static T[] LoadAll<T>(string path) where T : Object
-        {
-            string prefix = path.TrimEnd('/') + "/";
-            var found = new List<T>();
-            foreach (string key in prefabs.Keys)
-                if (key.StartsWith(prefix, StringComparison.Ordinal) && Load(key, typeof(T)) is T asset) found.Add(asset);
-            return found.ToArray();
-        }
+        // No art ships.
+        public static T[] LoadAll<T>(string path) where T : Object { return new T[0]; }
     }
 
     public class TextAsset : Object

@@ -1,5 +1,5 @@
 // Stand-in for the Spine runtime and Spine-Unity (no skeleton assets can be had here): skins and attachments
-// are kept, bones and animation events are what the scene declares on the SkeletonAnimation.
+// are kept, animation events are what the scene declares on the SkeletonAnimation, and there are no bones.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -23,7 +23,6 @@ namespace Spine
 
     public class Bone
     {
-        public Bone(float worldX, float worldY) { WorldX = worldX; WorldY = worldY; }
         public float WorldX { get; }
         public float WorldY { get; }
     }
@@ -31,20 +30,13 @@ namespace Spine
     public class Skeleton
     {
         readonly Dictionary<string, string> attachments = new Dictionary<string, string>();
-        readonly Spine.Unity.SkeletonAnimation owner;
-
-        internal Skeleton(Spine.Unity.SkeletonAnimation owner) { this.owner = owner; }
-
         public string Skin { get; private set; }
         public void SetSkin(string skinName) { Skin = skinName; }
         public void SetAttachment(string slotName, string attachmentName) { attachments[slotName] = attachmentName; }
         public string GetAttachment(string slotName) { return attachments.TryGetValue(slotName, out string a) ? a : null; }
         public IReadOnlyDictionary<string, string> Attachments { get { return attachments; } }
 
-        public Bone FindBone(string boneName)
-        {
-            return owner.bones != null && owner.bones.TryGetValue(boneName, out Vector2 at) ? new Bone(at.x, at.y) : null;
-        }
+        public Bone FindBone(string boneName) { return null; }
     }
 
     public class AnimationState
@@ -89,11 +81,10 @@ namespace Spine.Unity
         AnimationState stateInstance;
 
         public float timeScale = 1f;
-        // Stand-ins for the skeleton asset: animation -> the events it fires; bone -> its offset.
+        // Stand-in for the skeleton asset: animation -> the events it fires.
         public Dictionary<string, string[]> events = new Dictionary<string, string[]>();
-        public Dictionary<string, Vector2> bones = new Dictionary<string, Vector2>();
 
-        public Skeleton skeleton { get { return skeletonInstance ??= new Skeleton(this); } }
+        public Skeleton skeleton { get { return skeletonInstance ??= new Skeleton(); } }
         public AnimationState state { get { return stateInstance ??= new AnimationState(); } }
 
         void Update() { state.Advance(events); }
