@@ -1,3 +1,4 @@
+using Spine.Unity;
 using UnityEngine;
 using Xunit;
 
@@ -20,6 +21,9 @@ public class StageTests : SceneTest
     {
         Tap(10);
         Assert.Equal("Stage 1 - 2/10", Label("Stage"));
+        SkeletonAnimation hero = Find<SkeletonAnimation>("HeroSpine");
+        Assert.Equal("Wait", hero.state.ToString());
+        Assert.Equal(1f, hero.timeScale);
         Assert.Equal(0, Gold);
         Engine.Tap(new Vector2(3, -1));
         Engine.Wait(6);

@@ -62,6 +62,11 @@ public class HeroSpine : MonoBehaviour
             {
                 skeleton.state.SetAnimation(0, Wait, true);
             }
+            else if (AtkSpine.Contains(state.ToString()))
+            {
+                backtoWait = true;
+                timeBack = _time;
+            }
         };
 
         skeleton.state.Event += HandleEvent;
