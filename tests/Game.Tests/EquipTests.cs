@@ -38,6 +38,10 @@ public class EquipTests : SceneTest
         PlayerPrefs.SetInt("Equipped" + (int)EquipType.ARMOR, 3); // not an armour: ignored
         PlayerPrefs.SetInt("Equipped" + (int)EquipType.HELMET, 10);
         Restart();
-        Assert.Equal("52_weapon03 42_UpperBody 31_Rhand 32_Lhand 51_Rleg 52_Lleg 14_front_HAT04 15_back_HAT04 12_fronthair3", Look("HeroSpine"));
+        string look = "52_weapon03 42_UpperBody 31_Rhand 32_Lhand 51_Rleg 52_Lleg 14_front_HAT04 15_back_HAT04 12_fronthair3";
+        Assert.Equal(look, Look("HeroSpine"));
+        Hero.Instance.SetFly(true);
+        Hero.Instance.SetFly(false);
+        Assert.Equal(look, Look("HeroSpine"));
     }
 }

@@ -240,11 +240,11 @@ public class HeroSpine : MonoBehaviour
 
         if (!fly)
         {
-            SetWeapon(-1);
+            SetWeapon(EquipHeroManager.Instance.GetItemEquipped(EquipType.WEAPON)?.IdCsv ?? -1);
 
-            SetBody(-1);
+            SetBody(EquipHeroManager.Instance.GetItemEquipped(EquipType.ARMOR)?.IdCsv ?? -1);
 
-            SetHead(-1);
+            SetHead(EquipHeroManager.Instance.GetItemEquipped(EquipType.HELMET)?.IdCsv ?? -1);
         }
     }
 }
