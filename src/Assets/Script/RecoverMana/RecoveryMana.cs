@@ -105,6 +105,7 @@ public class RecoveryMana : MonoBehaviour , IListener
     public void Reset()
     {
         PlayerPrefs.SetFloat(KeyTime, 0);
+        RecoveryTime = 0;
     }
     #endregion
 }
