@@ -1,3 +1,4 @@
+using System.Globalization;
 using Spine.Unity;
 using UnityEngine;
 using Xunit;
@@ -32,6 +33,18 @@ public class StageTests : SceneTest
         Restart();
         Assert.Equal("4", Label("Gold"));
         Assert.Equal("Stage 1 - 2/10", Label("Stage"));
+    }
+
+    [Fact]
+    public void DataWithDecimalPointsReadsTheSameOnACommaLocale()
+    {
+        Engine.Quit();
+        PlayerPrefs.DeleteAll();
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        Load();
+        Assert.Equal(-4f, PosManager.Instance.GetPos(1).X);
+        Assert.Equal(0.8f, PosManager.Instance.GetPos(1).Y);
+        Assert.Equal(1.5f, CharacterManager.Instance.GetCharacterData(2).AtkSpdBase);
     }
 
     [Fact]

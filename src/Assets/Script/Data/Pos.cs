@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 public class PosManager : MonoBehaviour
 {
@@ -68,8 +69,8 @@ public class Pos
     public Pos(string[] item)
     {
         Id = int.Parse(item[0]);
-        X = float.Parse(item[1]);
-        Y = float.Parse(item[2]);
+        X = float.Parse(item[1], CultureInfo.InvariantCulture);
+        Y = float.Parse(item[2], CultureInfo.InvariantCulture);
     }
     public int Id { get; set; }
     public float X { get; set; }

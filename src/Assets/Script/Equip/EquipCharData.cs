@@ -1,3 +1,5 @@
+using System.Globalization;
+
 public class EquipCharData
 {
     public EquipCharData(string[] item)
@@ -6,7 +8,7 @@ public class EquipCharData
         TargetId = int.Parse(item[1]);
         WordName = WordManager.GetWordById(int.Parse(item[2]));
         WordEffect = WordManager.GetWordById(int.Parse(item[3]));
-        EffectFinal = float.Parse(item[4]);
+        EffectFinal = float.Parse(item[4], CultureInfo.InvariantCulture);
         Level = int.Parse(item[5]);
     }
 

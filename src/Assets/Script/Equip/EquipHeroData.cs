@@ -1,3 +1,5 @@
+using System.Globalization;
+
 public enum EquipType
 {
     WEAPON = 1,
@@ -16,7 +18,7 @@ public class EquipHeroData
         WordName = WordManager.GetWordById(int.Parse(item[4]));
         EffectType = int.Parse(item[5]);
         EffectTarget = int.Parse(item[6]);
-        EffectFinal = float.Parse(item[7]);
+        EffectFinal = float.Parse(item[7], CultureInfo.InvariantCulture);
         WordEffectName = WordManager.GetWord((int)WORD_TYPE.STATUS, EffectType, EffectTarget);
     }
 

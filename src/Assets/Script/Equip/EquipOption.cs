@@ -1,3 +1,5 @@
+using System.Globalization;
+
 public class EquipOption
 {
     public EquipOption(string[] item)
@@ -5,7 +7,7 @@ public class EquipOption
         EquipId = int.Parse(item[0]);
         EffectType = int.Parse(item[1]);
         EffectTarget = int.Parse(item[2]);
-        EffectFinal = float.Parse(item[3]);
+        EffectFinal = float.Parse(item[3], CultureInfo.InvariantCulture);
     }
 
     public int EquipId { get; set; }

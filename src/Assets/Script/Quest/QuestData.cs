@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 public enum QUEST_TYPE
 {
@@ -18,9 +19,9 @@ public class QuestData
     {
         Id = int.Parse(item[0]);
         ConditionType = int.Parse(item[1]);
-        ConditionBase = double.Parse(item[2]);
+        ConditionBase = double.Parse(item[2], CultureInfo.InvariantCulture);
         EffectId = int.Parse(item[3]);
-        EffectBase = double.Parse(item[4]);
+        EffectBase = double.Parse(item[4], CultureInfo.InvariantCulture);
         WordName = WordManager.GetWordById(int.Parse(item[5]));
     }
 

@@ -1,3 +1,5 @@
+using System.Globalization;
+
 public enum RESOURCE_TYPE
 {
     GOLD = 1,
@@ -16,7 +18,7 @@ public class ResourceData
     {
         Id = int.Parse(item[0]);
         WordName = WordManager.GetWordById(int.Parse(item[1]));
-        ValueCurrent = double.Parse(item[2]);
+        ValueCurrent = double.Parse(item[2], CultureInfo.InvariantCulture);
     }
 
     public int Id { get; set; }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 public class SkillData
 {
@@ -10,11 +11,11 @@ public class SkillData
         WordName = WordManager.GetWordById(int.Parse(item[1]));
         WordEffect = WordManager.GetWordById(int.Parse(item[2]));
         UnlockLv = int.Parse(item[3]);
-        CostBase = double.Parse(item[4]);
-        ManaBase = float.Parse(item[5]);
-        EffectBase = float.Parse(item[6]);
-        EffectUp = float.Parse(item[7]);
-        Duration = float.Parse(item[8]);
+        CostBase = double.Parse(item[4], CultureInfo.InvariantCulture);
+        ManaBase = float.Parse(item[5], CultureInfo.InvariantCulture);
+        EffectBase = float.Parse(item[6], CultureInfo.InvariantCulture);
+        EffectUp = float.Parse(item[7], CultureInfo.InvariantCulture);
+        Duration = float.Parse(item[8], CultureInfo.InvariantCulture);
     }
 
     public int Id { get; set; }

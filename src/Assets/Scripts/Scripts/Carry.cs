@@ -1,5 +1,6 @@
 using UnityEngine;
 using Spine;
+using System.Globalization;
 
 public class Carry : MonoBehaviour
 {
@@ -40,7 +41,7 @@ public class Carry : MonoBehaviour
         for (int i = 1; i < sCharacterList.Length; i++)
         {
             arr = sCharacterList[i].Split(',');
-            num[i - 1] = double.Parse(arr[0]);
+            num[i - 1] = double.Parse(arr[0], CultureInfo.InvariantCulture);
             lb[i - 1] = arr[1];         
         }
     }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class CharacterData
 {
@@ -10,9 +11,9 @@ public class CharacterData
         Id = int.Parse(item[0]);
         Type = int.Parse(item[1]);
         WordName = WordManager.GetWordById(int.Parse(item[2]));
-        AtkBase = double.Parse(item[3]);
-        AtkSpdBase = float.Parse(item[4]);
-        CostBase = double.Parse(item[5]);
+        AtkBase = double.Parse(item[3], CultureInfo.InvariantCulture);
+        AtkSpdBase = float.Parse(item[4], CultureInfo.InvariantCulture);
+        CostBase = double.Parse(item[5], CultureInfo.InvariantCulture);
     }
 
     public int Id { get; set; }

@@ -1,3 +1,5 @@
+using System.Globalization;
+
 public class EffectData
 {
     public EffectData(string[] item)
@@ -5,7 +7,7 @@ public class EffectData
         Id = int.Parse(item[0]);
         TargetId = int.Parse(item[1]);
         EffectType = int.Parse(item[2]);
-        ValueBase = float.Parse(item[3]);
+        ValueBase = float.Parse(item[3], CultureInfo.InvariantCulture);
         ConvertText = item[4];
         EffectValue = ValueBase;
     }

@@ -1,3 +1,5 @@
+using System.Globalization;
+
 public class AchivementData  {
 
     public int Id
@@ -49,7 +51,7 @@ public class AchivementData  {
         EffectId = int.Parse(item[2]);
         EffectBase = int.Parse(item[3]);
         ConditionId = int.Parse(item[4]);
-        ConditionBase = double.Parse(item[5]);
+        ConditionBase = double.Parse(item[5], CultureInfo.InvariantCulture);
         IsComplete = 0;
     }
 }

@@ -1,3 +1,5 @@
+using System.Globalization;
+
 public class ArenaRewardData  {
 
     public int Id
@@ -87,14 +89,14 @@ public class ArenaRewardData  {
 
         Effect1_Type = int.Parse(item[4]);
         Effect1_Id = int.Parse(item[5]);
-        Effect1_Base = float.Parse(item[6]);
+        Effect1_Base = float.Parse(item[6], CultureInfo.InvariantCulture);
 
         Effect2_Type = int.Parse(item[7]);
         Effect2_Id = int.Parse(item[8]);
-        Effect2_Base = float.Parse(item[9]);
+        Effect2_Base = float.Parse(item[9], CultureInfo.InvariantCulture);
 
         Effect3_Type = int.Parse(item[10]);
         Effect3_Id = int.Parse(item[11]);
-        Effect3_Base = float.Parse(item[12]);
+        Effect3_Base = float.Parse(item[12], CultureInfo.InvariantCulture);
     }
 }

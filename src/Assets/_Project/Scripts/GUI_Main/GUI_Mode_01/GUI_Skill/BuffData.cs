@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 public class BuffData
 {
@@ -13,7 +14,7 @@ public class BuffData
         EffectType = int.Parse(item[3]);
         EffectId = int.Parse(item[4]);
 
-        EffectBase = float.Parse(item[5]);
+        EffectBase = float.Parse(item[5], CultureInfo.InvariantCulture);
 
         ConditionLv = int.Parse(item[6]);
     }
