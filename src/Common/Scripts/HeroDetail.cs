@@ -44,7 +44,7 @@ public class HeroDetail : MonoBehaviour, IListener
 
             int totalLv = lvNext - lvPre;
 
-            gaugeBuffCommon.fillAmount = totalLv == 0 ? 1 : (float)(character.Lv - lvPre) / (float)totalLv;
+            gaugeBuffCommon.fillAmount = totalLv == 0 ? 1 : (float)(character.Lv - lvPre) / totalLv;
 
             lbBuffCommon.text = WordManager.GetTextHasValue(word1, string.Format("{0}%", character.BuffNext.EffectBase * 100), character.BuffNext.ConditionLv.ToString());
             lbCondition.text = string.Format("Lv. {0}", lvNext);

@@ -61,7 +61,7 @@ public class ItemHero : MonoBehaviour, IListener
 
             int totalLv = lvNext - lvPre;
 
-            gaugeBuffCommon.fillAmount = totalLv == 0 ? 1 : (float)(m_HeroData.Lv - lvPre) / (float)totalLv;
+            gaugeBuffCommon.fillAmount = totalLv == 0 ? 1 : (float)(m_HeroData.Lv - lvPre) / totalLv;
         }
     }
 

@@ -141,7 +141,7 @@ public class EffectManager : MonoBehaviour
         float value = 0.0f;
         for (int i = 0; i < lstDatas.Length; i++)
         {
-            if ((int)(lstDatas[i].EffectType) == id)
+            if (lstDatas[i].EffectType == id)
             {
                 value += lstDatas[i].EffectValue;
             }
@@ -154,7 +154,7 @@ public class EffectManager : MonoBehaviour
         float value = 0.0f;
         for (int i = 0; i < lstDatas.Length; i++)
         {
-            if ((int)(lstDatas[i].EffectType) == id && lstDatas[i].TargetId == id2)
+            if (lstDatas[i].EffectType == id && lstDatas[i].TargetId == id2)
             {
                 value += lstDatas[i].EffectValue;
             }

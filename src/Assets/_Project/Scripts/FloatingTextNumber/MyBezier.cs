@@ -6,8 +6,8 @@ public class MyBezier
 
     public static Vector2[] GetPath(Vector2 s, Vector2 e)
     {
-        Vector2 c1 = new Vector3(s.x + Random.Range(-4, 5), s.y + Random.Range(-1, 2));
-        Vector2 c2 = new Vector3(e.x + Random.Range(-4, 5), e.y + Random.Range(-1, 2));
+        Vector2 c1 = new Vector2(s.x + Random.Range(-4, 5), s.y + Random.Range(-1, 2));
+        Vector2 c2 = new Vector2(e.x + Random.Range(-4, 5), e.y + Random.Range(-1, 2));
         Vector2[] temp = new Vector2[numberOfPoints];
 
         for (int i = 0; i < numberOfPoints; i++)
