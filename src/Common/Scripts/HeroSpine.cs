@@ -119,9 +119,7 @@ public class HeroSpine : MonoBehaviour
 
     public void SetBody(int id)
     {
-        string[] body = EquipImageManager.Instance.GetBody(id);
-
-        this.body = body;
+        body = EquipImageManager.Instance.GetBody(id);
         skeleton.skeleton.SetAttachment("42_UpperBody", body[0]);
         skeleton.skeleton.SetAttachment("31_Rhand", body[1]);
         skeleton.skeleton.SetAttachment("32_Lhand", body[2]);
@@ -131,18 +129,14 @@ public class HeroSpine : MonoBehaviour
 
     public void SetWeapon(int id)
     {
-        string weapon = EquipImageManager.Instance.GetWeapon(id);
+        weapon = EquipImageManager.Instance.GetWeapon(id);
 
-        this.weapon = weapon;
-
-        skeleton.skeleton.SetAttachment("52_weapon", this.weapon);
+        skeleton.skeleton.SetAttachment("52_weapon", weapon);
     }
 
     public void SetHead(int id)
     {
-        string[] head = EquipImageManager.Instance.GetHead(id);
-
-        this.head = head;
+        head = EquipImageManager.Instance.GetHead(id);
 
         skeleton.skeleton.SetAttachment("14_front_HAT", head[0]);
         if (head[1] == string.Empty)
@@ -162,7 +156,7 @@ public class HeroSpine : MonoBehaviour
         if (e.Data.name == "Skill_Big_Sword")
         {
             Vector3 position = StageManager.Instance.posMob.transform.position - new Vector3(0, 0.2f,0);
-            GameObject Eff = Instantiate(Resources.Load("EF/Skill1", typeof(GameObject)), position, Quaternion.Euler(new Vector3(-90,0,0))) as GameObject;
+            Instantiate(Resources.Load("EF/Skill1", typeof(GameObject)), position, Quaternion.Euler(new Vector3(-90,0,0)));
 
             isPlaySkill1 = false;
         }

@@ -179,9 +179,8 @@ public class ManaManager : MonoBehaviour, IListener
                 UpdateUI();
                 break;
             case EVENT_TYPE.UPDATE_EFFECT:
-                int numSkill2 = SkillManager.Instance.GetNumSkill();
                 m_Data.CalManaRecovery();
-                m_Data.CalManaMax(numSkill2);
+                m_Data.CalManaMax(SkillManager.Instance.GetNumSkill());
                 isRecovery = m_Data.ManaValue < m_Data.ManaMax ? true : false;
                 UpdateUI();
                 break;

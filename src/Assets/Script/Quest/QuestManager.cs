@@ -38,13 +38,11 @@ public class QuestManager : MonoBehaviour , IListener
     {
         TextAsset file = Resources.Load("CSV/mst_Quest") as TextAsset;
         string[] data = file.text.Split(new char[] { '\n' });
-        int lenghData = data.Length - 1;
-        questDatas = new QuestData[lenghData];
+        questDatas = new QuestData[data.Length - 1];
         for (int i = 1; i < data.Length; i++)
         {
             string[] row = data[i].Split(new char[] { ',' });
-            QuestData quest = new QuestData(row);
-            questDatas[i - 1] = quest;
+            questDatas[i - 1] = new QuestData(row);
         }
     }
     // Start is called before the first frame update

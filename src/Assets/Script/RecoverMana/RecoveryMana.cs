@@ -34,8 +34,7 @@ public class RecoveryMana : MonoBehaviour , IListener
                 TopNotifi.Instance.OnShow("Mana is full");
                 return;
             }
-            string cnt = string.Format(WordManager.GetText(WordMessage));
-            UiManager.Instance.ShowPopupVideoAds(WordManager.GetText(WordButton), cnt, IdComplete);
+            UiManager.Instance.ShowPopupVideoAds(WordManager.GetText(WordButton), WordManager.GetText(WordMessage), IdComplete);
         }
     }
 

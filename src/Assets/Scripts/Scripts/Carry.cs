@@ -65,7 +65,6 @@ public class Carry : MonoBehaviour
     }   
     public static string Convert(double x)
     {
-        string result = string.Empty;
         int lv = 0;
         for (int i = 89; i >=0; i -= 10)
         {
@@ -80,18 +79,15 @@ public class Carry : MonoBehaviour
             if (x >= num[i])
             {
                 double _value = x / num[i];
-                result = string.Format("{0:0.##}{1}", _value, lb[i]);
-                return result;
+                return string.Format("{0:0.##}{1}", _value, lb[i]);
             }
         }
         return System.Math.Round(x,2).ToString();
     }
     public static string ConvertToPercent(double x)
     {
-        string result = string.Empty;
         x *= 100;
-        result = string.Format("{0}%",Convert(x));
-        return result;
+        return string.Format("{0}%",Convert(x));
     }
     public static MyString Convert1(double x)
     {

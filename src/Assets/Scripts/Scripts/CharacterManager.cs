@@ -46,10 +46,7 @@ public class CharacterManager : MonoBehaviour,IListener
         for (int i = 1; i < sCharacterList.Length; i++)
         {
             arr = sCharacterList[i].Split(',');
-
-            CharacterData charData = new CharacterData(arr);
-            charDatas[i-1] = charData;
-
+            charDatas[i-1] = new CharacterData(arr);
         }
     }
     Sprite[] spriteIcons;

@@ -20,8 +20,7 @@ public class Common
         sec++;
         int minute = sec / 60;
         int second = sec % 60;
-        string s = string.Format("{0:00}:{1:00}", minute, second);
-        return s;
+        return string.Format("{0:00}:{1:00}", minute, second);
     }
 
     public static string ConvetToHour(float x)
@@ -32,8 +31,7 @@ public class Common
         int minute = sec % 3600;
         int minute2 = minute / 60;
         int second = minute % 60;
-        string s = string.Format("{0:00}:{1:00}:{2:00}", hour, minute2, second);
-        return s;
+        return string.Format("{0:00}:{1:00}:{2:00}", hour, minute2, second);
     }
 
     public static int GetNumCoin(int idResource, double coin, bool isDrop, bool isMob = false, bool isboss = false,bool israre=false)

@@ -13,8 +13,7 @@ public class MyBezier
         for (int i = 0; i < numberOfPoints; i++)
         {
             float t = i / (float)(numberOfPoints - 1);
-            Vector2 p = (-s + 3 * (c1 - c2) + e) * t * t * t + (3 * (s + c2) - 6 * c1) * t * t + 3 * (c1 - s) * t + s;
-            temp[i] = p;
+            temp[i] = (-s + 3 * (c1 - c2) + e) * t * t * t + (3 * (s + c2) - 6 * c1) * t * t + 3 * (c1 - s) * t + s;
         }
         return temp;
     }
