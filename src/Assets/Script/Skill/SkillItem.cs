@@ -35,7 +35,7 @@ public class SkillItem : MonoBehaviour
             WordUnlockLv = WordManager.GetWordById(2004);
 
             lbName.text = WordManager.GetText(m_Data.WordName);
-            m_Cost = ResourceManager.Instance.GetResource(1); // chỉ tính gold
+            m_Cost = ResourceManager.Instance.GetResource(TypeResource.MONEY); // chỉ tính gold
             imgIcon.sprite = SkillManager.Instance.GetIconSkill(m_Data.Id);
             UpdateUI();
         }

@@ -69,7 +69,7 @@ public class CharacterUI : MonoBehaviour,IListener {
             case EVENT_TYPE.UPDATE_RESOURCE:
                 ResourceData type = (ResourceData)Pram;
                 
-                if (type.Id == 1)
+                if (type.Id == (int)TypeResource.MONEY)
                 {
                     CheckAttention();
                 }
