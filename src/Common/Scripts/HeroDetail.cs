@@ -25,33 +25,33 @@ public class HeroDetail : MonoBehaviour, IListener
         }
     }
 
-    public void SetData(HeroData character)
+    public void SetData(HeroData hero)
     {
         Word word1 = WordManager.GetWordById(170001);
 
-        if (character.BuffNext == null)
+        if (hero.BuffNext == null)
         {
             gaugeBuffCommon.fillAmount = 1;
-            lbBuffCommon.text = WordManager.GetTextHasValue(word1, string.Format("{0}%", character.BuffPre.EffectBase * 100), character.BuffPre.ConditionLv.ToString());
+            lbBuffCommon.text = WordManager.GetTextHasValue(word1, string.Format("{0}%", hero.BuffPre.EffectBase * 100), hero.BuffPre.ConditionLv.ToString());
 
             lbCondition.text = string.Empty;
         }
         else
         {
-            int lvPre = (character.BuffPre != null ? character.BuffPre.ConditionLv : 0);
+            int lvPre = (hero.BuffPre != null ? hero.BuffPre.ConditionLv : 0);
 
-            int lvNext = character.BuffNext.ConditionLv;
+            int lvNext = hero.BuffNext.ConditionLv;
 
             int totalLv = lvNext - lvPre;
 
-            gaugeBuffCommon.fillAmount = totalLv == 0 ? 1 : (float)(character.Lv - lvPre) / totalLv;
+            gaugeBuffCommon.fillAmount = totalLv == 0 ? 1 : (float)(hero.Lv - lvPre) / totalLv;
 
-            lbBuffCommon.text = WordManager.GetTextHasValue(word1, string.Format("{0}%", character.BuffNext.EffectBase * 100), character.BuffNext.ConditionLv.ToString());
+            lbBuffCommon.text = WordManager.GetTextHasValue(word1, string.Format("{0}%", hero.BuffNext.EffectBase * 100), hero.BuffNext.ConditionLv.ToString());
             lbCondition.text = string.Format("Lv. {0}", lvNext);
         }
         lbName.text = PlayFabAuthManager.Instance.PlayerName;
-        lbLv.text = character.Lv.ToString();
-        lbDps.text = Carry.Convert(character.AtkFinal);
+        lbLv.text = hero.Lv.ToString();
+        lbDps.text = Carry.Convert(hero.AtkFinal);
     }
 
     public void OnEditName()

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class EquipImageManager : MonoBehaviour {
-    private EquipImageData[] spe1Datas;
+    private EquipImageData[] imageDatas;
 
     public static EquipImageManager Instance
     {
@@ -38,12 +38,12 @@ public class EquipImageManager : MonoBehaviour {
         TextAsset textAssetDataIns = (TextAsset)Resources.Load("CSV/mst_EquipImage");
         string[] data = textAssetDataIns.text.Split(new char[] { '\n' });
 
-        spe1Datas = new EquipImageData[data.Length - 1];
+        imageDatas = new EquipImageData[data.Length - 1];
         for (int i = 1; i < data.Length; i++)
         {
             string[] row = data[i].Split(new char[] { ',' });
 
-            spe1Datas[i - 1] = new EquipImageData(row);
+            imageDatas[i - 1] = new EquipImageData(row);
         }
     }
 
@@ -51,11 +51,11 @@ public class EquipImageManager : MonoBehaviour {
 
     public string GetWeapon(int id)
     {
-        for (int i = 0; i < spe1Datas.Length; i++)
+        for (int i = 0; i < imageDatas.Length; i++)
         {
-            if (spe1Datas[i].ID == id)
+            if (imageDatas[i].ID == id)
             {
-                return string.Format("52_weapon{0:00}", spe1Datas[i].Weapon);
+                return string.Format("52_weapon{0:00}", imageDatas[i].Weapon);
             }
         }
 
@@ -65,11 +65,11 @@ public class EquipImageManager : MonoBehaviour {
     public string[] GetBody(int id)
     {
         string[] body = new string[5];
-        for (int i = 0; i < spe1Datas.Length; i++)
+        for (int i = 0; i < imageDatas.Length; i++)
         {
-            if (spe1Datas[i].ID == id)
+            if (imageDatas[i].ID == id)
             {
-                string strTemp = string.Format("{0:00}", spe1Datas[i].Body);
+                string strTemp = string.Format("{0:00}", imageDatas[i].Body);
                 body[0] = string.Format("42_UpperBody{0}", strTemp);
                 body[1] = string.Format("31_Rhand{0}", strTemp);
                 body[2] = string.Format("32_Lhand{0}", strTemp);
@@ -91,28 +91,28 @@ public class EquipImageManager : MonoBehaviour {
     public string[] GetHead(int id)
     {
         string[] head = new string[3];
-        for (int i = 0; i < spe1Datas.Length; i++)
+        for (int i = 0; i < imageDatas.Length; i++)
         {
-            if (spe1Datas[i].ID == id)
+            if (imageDatas[i].ID == id)
             {
-                string strTemp = string.Format("{0:00}", spe1Datas[i].Head);
+                string strTemp = string.Format("{0:00}", imageDatas[i].Head);
                 head[0] = string.Format("14_front_HAT{0}", strTemp);
-                if (spe1Datas[i].Head1 != 0)
+                if (imageDatas[i].Head1 != 0)
                 {
-                    head[1] = string.Format("15_back_HAT{0:00}", spe1Datas[i].Head1);
+                    head[1] = string.Format("15_back_HAT{0:00}", imageDatas[i].Head1);
                 }
                 head[2] = "12_fronthair";
-                if (spe1Datas[i].Head == 1
-                    || spe1Datas[i].Head == 4
-                    || spe1Datas[i].Head == 20
-                    || spe1Datas[i].Head == 31
-                    || spe1Datas[i].Head == 34)
+                if (imageDatas[i].Head == 1
+                    || imageDatas[i].Head == 4
+                    || imageDatas[i].Head == 20
+                    || imageDatas[i].Head == 31
+                    || imageDatas[i].Head == 34)
                 {
                     head[2] = "12_fronthair3";
                 }
-                if (spe1Datas[i].Head == 2
-                    || spe1Datas[i].Head == 3
-                    || spe1Datas[i].Head == 11)
+                if (imageDatas[i].Head == 2
+                    || imageDatas[i].Head == 3
+                    || imageDatas[i].Head == 11)
                 {
                     head[2] = "12_fronthair2";
                 }

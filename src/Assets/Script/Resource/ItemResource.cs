@@ -22,8 +22,8 @@ public class ItemResource : MonoBehaviour , IListener
             case EVENT_TYPE.UPDATE_RESOURCE:
                 {
                     
-                    ResourceData s = (ResourceData)Pram;
-                    if (s.Id == Id)
+                    ResourceData data = (ResourceData)Pram;
+                    if (data.Id == Id)
                     {
                         m_LbValue.text = Carry.Convert(res.ValueCurrent);
                     }

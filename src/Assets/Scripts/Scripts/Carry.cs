@@ -35,12 +35,12 @@ public class Carry : MonoBehaviour
     void LoadCsv()
     {
         TextAsset asset = Resources.Load("CSV/mst_Carry") as TextAsset;
-        string[] sCharacterList = asset.text.Split('\n');
+        string[] data = asset.text.Split('\n');
 
         string[] arr;
-        for (int i = 1; i < sCharacterList.Length; i++)
+        for (int i = 1; i < data.Length; i++)
         {
-            arr = sCharacterList[i].Split(',');
+            arr = data[i].Split(',');
             num[i - 1] = double.Parse(arr[0], CultureInfo.InvariantCulture);
             lb[i - 1] = arr[1];         
         }

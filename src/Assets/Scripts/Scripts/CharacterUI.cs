@@ -67,9 +67,9 @@ public class CharacterUI : MonoBehaviour,IListener {
                 OnNewReset();
                 break;
             case EVENT_TYPE.UPDATE_RESOURCE:
-                ResourceData type = (ResourceData)Pram;
+                ResourceData data = (ResourceData)Pram;
                 
-                if (type.Id == (int)TypeResource.MONEY)
+                if (data.Id == (int)TypeResource.MONEY)
                 {
                     CheckAttention();
                 }

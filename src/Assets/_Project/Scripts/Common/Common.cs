@@ -28,10 +28,10 @@ public class Common
         int sec = (int)x;
         sec++;
         int hour = sec / 3600;
-        int minute = sec % 3600;
-        int minute2 = minute / 60;
-        int second = minute % 60;
-        return string.Format("{0:00}:{1:00}:{2:00}", hour, minute2, second);
+        int secInHour = sec % 3600;
+        int minute = secInHour / 60;
+        int second = secInHour % 60;
+        return string.Format("{0:00}:{1:00}:{2:00}", hour, minute, second);
     }
 
     public static int GetNumCoin(int idResource, double coin, bool isDrop, bool isMob = false, bool isboss = false,bool israre=false)

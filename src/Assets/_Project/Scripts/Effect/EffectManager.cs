@@ -54,19 +54,19 @@ public class EffectManager : MonoBehaviour
         spriteIcons = Resources.LoadAll<Sprite>("Ico_Effect");
     }
 
-    public Sprite GetIcon(int id, int id2 = 0)
+    public Sprite GetIcon(int id, int targetId = 0)
     {
         for (int i = 0; i < spriteIcons.Length; i++)
         {
-            if (spriteIcons[i].name == string.Format("ico_effect_{0}_{1}", id, id2))
+            if (spriteIcons[i].name == string.Format("ico_effect_{0}_{1}", id, targetId))
             {
                 return spriteIcons[i];
             }
         }
-        id2 = 0;
+        targetId = 0;
         for (int i = 0; i < spriteIcons.Length; i++)
         {
-            if (spriteIcons[i].name == string.Format("ico_effect_{0}_{1}", id, id2))
+            if (spriteIcons[i].name == string.Format("ico_effect_{0}_{1}", id, targetId))
             {
                 return spriteIcons[i];
             }
@@ -149,12 +149,12 @@ public class EffectManager : MonoBehaviour
         return value;
     }
 
-    public float GetEffectValue(int id, int id2)
+    public float GetEffectValue(int id, int targetId)
     {
         float value = 0.0f;
         for (int i = 0; i < lstDatas.Length; i++)
         {
-            if (lstDatas[i].EffectType == id && lstDatas[i].TargetId == id2)
+            if (lstDatas[i].EffectType == id && lstDatas[i].TargetId == targetId)
             {
                 value += lstDatas[i].EffectValue;
             }
