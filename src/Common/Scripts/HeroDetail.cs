@@ -27,12 +27,12 @@ public class HeroDetail : MonoBehaviour, IListener
 
     public void SetData(HeroData hero)
     {
-        Word word1 = WordManager.GetWordById(170001);
+        Word wordBuff = WordManager.GetWordById(170001);
 
         if (hero.BuffNext == null)
         {
             gaugeBuffCommon.fillAmount = 1;
-            lbBuffCommon.text = WordManager.GetTextHasValue(word1, string.Format("{0}%", hero.BuffPre.EffectBase * 100), hero.BuffPre.ConditionLv.ToString());
+            lbBuffCommon.text = WordManager.GetTextHasValue(wordBuff, string.Format("{0}%", hero.BuffPre.EffectBase * 100), hero.BuffPre.ConditionLv.ToString());
 
             lbCondition.text = string.Empty;
         }
@@ -46,7 +46,7 @@ public class HeroDetail : MonoBehaviour, IListener
 
             gaugeBuffCommon.fillAmount = totalLv == 0 ? 1 : (float)(hero.Lv - lvPre) / totalLv;
 
-            lbBuffCommon.text = WordManager.GetTextHasValue(word1, string.Format("{0}%", hero.BuffNext.EffectBase * 100), hero.BuffNext.ConditionLv.ToString());
+            lbBuffCommon.text = WordManager.GetTextHasValue(wordBuff, string.Format("{0}%", hero.BuffNext.EffectBase * 100), hero.BuffNext.ConditionLv.ToString());
             lbCondition.text = string.Format("Lv. {0}", lvNext);
         }
         lbName.text = PlayFabAuthManager.Instance.PlayerName;

@@ -31,8 +31,8 @@ public class HeroSpine : MonoBehaviour
     string[] head;
 
     private float t = 0.08f;
-    private float _time = 0.08f;
-    private float t1 = 0;
+    private float delayBack = 0.08f;
+    private float timeFromAtk = 0;
     int index;
 
     string skin;
@@ -65,7 +65,7 @@ public class HeroSpine : MonoBehaviour
             else if (AtkSpine.Contains(state.ToString()))
             {
                 backtoWait = true;
-                timeBack = _time;
+                timeBack = delayBack;
             }
         };
 
@@ -173,14 +173,14 @@ public class HeroSpine : MonoBehaviour
 
         float maxTime = 0.3f;
 
-        float newScale = maxTime / t1;
+        float newScale = maxTime / timeFromAtk;
         if (newScale< 1)
         {
             newScale = 1;
         }
         skeleton.timeScale = newScale;
 
-        t1 = 0;
+        timeFromAtk = 0;
         skeleton.state.SetAnimation(0, AtkSpine[index], false);
         index++;
         if (index >= AtkSpine.Count)
@@ -192,7 +192,7 @@ public class HeroSpine : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        t1 += Time.deltaTime;
+        timeFromAtk += Time.deltaTime;
 
         if (backtoWait)
         {

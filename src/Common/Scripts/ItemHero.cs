@@ -22,12 +22,12 @@ public class ItemHero : MonoBehaviour, IListener
     // Use this for initialization
     void Start()
     {
-        StartCoroutine(Start1());
+        StartCoroutine(LateStart());
 
         EventManager.Instance.AddListener(EVENT_TYPE.UPDATE_NAME, this);
     }
 
-    IEnumerator Start1()
+    IEnumerator LateStart()
     {
         yield return new WaitForEndOfFrame();
 

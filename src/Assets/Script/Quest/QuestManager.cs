@@ -15,7 +15,7 @@ public class QuestManager : MonoBehaviour , IListener
     QuestData[] currentQuest;
     int NumQuest = 3;
     string KeyQuestCurrent = "QuestId";
-    string KeyQuestValuen = "QuestValue";
+    string KeyQuestValue = "QuestValue";
     string KeyQuestCondition = "QuestCondition";
     string KeyQuestEffect = "QuestEffect";
 
@@ -156,7 +156,7 @@ public class QuestManager : MonoBehaviour , IListener
     }
     void SaveQuestValue(QuestData quest)
     {
-        PlayerPrefs.SetString(KeyQuestValuen + quest.Id, quest.ValueCurrent.ToString());
+        PlayerPrefs.SetString(KeyQuestValue + quest.Id, quest.ValueCurrent.ToString());
         PlayerPrefs.SetString(KeyQuestEffect + quest.Id, quest.EffectFinal.ToString());
     }
 
@@ -169,9 +169,9 @@ public class QuestManager : MonoBehaviour , IListener
     }
     void GetQuestValue(QuestData quest)
     {
-        if (PlayerPrefs.HasKey(KeyQuestValuen + quest.Id))
+        if (PlayerPrefs.HasKey(KeyQuestValue + quest.Id))
         {
-            quest.ValueCurrent = double.Parse(PlayerPrefs.GetString(KeyQuestValuen + quest.Id));
+            quest.ValueCurrent = double.Parse(PlayerPrefs.GetString(KeyQuestValue + quest.Id));
         }
         if (PlayerPrefs.HasKey(KeyQuestEffect + quest.Id))
         {

@@ -53,11 +53,11 @@ public class SkillItem : MonoBehaviour
     {
         if (BtLvUp.m_IsEnable)
         {
-            double FinalCost = m_Data.CostFinal;
+            double cost = m_Data.CostFinal;
             m_Data.Level++;
             m_Data.CalData();
             SkillManager.Instance.SaveLv(m_Data);
-            ResourceManager.Instance.UpdateResourceValue(m_Cost.Id, -FinalCost);
+            ResourceManager.Instance.UpdateResourceValue(m_Cost.Id, -cost);
             EventManager.Instance.PostNotification(EVENT_TYPE.UPDATE_SKILL_LV, this, null);
             UpdateUI();
             SoundScripts.Instance.PlaySoundLvUp();
@@ -98,8 +98,8 @@ public class SkillItem : MonoBehaviour
         }
         if (m_Data.Level == 0)
         {
-            int H = Hero.Instance.GetHeroData().Lv;
-            if (H >= m_Data.UnlockLv)
+            int heroLv = Hero.Instance.GetHeroData().Lv;
+            if (heroLv >= m_Data.UnlockLv)
             {
                 lbUnlock.text = WordManager.GetText(WordUnlock);
                 BtLvUp.SetEnable(m_Data.CostFinal <= m_Cost.ValueCurrent ? true : false, true);
@@ -109,7 +109,7 @@ public class SkillItem : MonoBehaviour
                 BtLvUp.SetEnable(false, false);
                 lbUnlock.text = WordManager.GetTextHasValue(WordUnlockLv, m_Data.UnlockLv.ToString());
             }
-            goAttention.SetActive(H >= m_Data.UnlockLv ? true : false);
+            goAttention.SetActive(heroLv >= m_Data.UnlockLv ? true : false);
         }
         else
         {

@@ -35,24 +35,24 @@ public class CharacterScripts : MonoBehaviour,IListener
     {
         if (m_Data.Type != 1)
         {
-            Vector3 fromPos1 = transform.position + new Vector3(0, 0.5f, 0);
+            Vector3 fromPos = transform.position + new Vector3(0, 0.5f, 0);
             if (bone != null)
             {
-                fromPos1 = transform.TransformPoint(new Vector3(bone.WorldX, bone.WorldY, 0));
+                fromPos = transform.TransformPoint(new Vector3(bone.WorldX, bone.WorldY, 0));
             }
             if (!isGetPos)
             {
-                Transform x = StageManager.Instance.GetMobAtkPoin(m_Data.Type);
-                if (x != null)
+                Transform atkPoint = StageManager.Instance.GetMobAtkPoin(m_Data.Type);
+                if (atkPoint != null)
                 {
-                    pHit = x.transform.position;
+                    pHit = atkPoint.position;
                     isGetPos = true;
                 }
             }
             if (isGetPos)
             {
 
-                GameObject newBullet = Instantiate(bullet, fromPos1, Quaternion.identity);
+                GameObject newBullet = Instantiate(bullet, fromPos, Quaternion.identity);
 
                 ProjectileScript projectile = newBullet.GetComponent<ProjectileScript>();
                 newBullet.transform.LookAt(pHit);

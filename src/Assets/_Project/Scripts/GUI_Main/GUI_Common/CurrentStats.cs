@@ -24,33 +24,33 @@ public class CurrentStats : MonoBehaviour, IListener
     // Use this for initialization
     void Start()
     {
-        var Effect1 = EffectManager.Instance.GetEffectData(201, 0);
-        var Effect2 = EffectManager.Instance.GetEffectData(301, 0);
-        var Effect3 = EffectManager.Instance.GetEffectData(401, 0);
-        var Effect4 = EffectManager.Instance.GetEffectData(112, 0);
-        var Effect5 = EffectManager.Instance.GetEffectData(142, 0);
-        var Effect6 = EffectManager.Instance.GetEffectData(411, 1);
-        var Effect7 = EffectManager.Instance.GetEffectData(411, 2);
-        var Effect8 = EffectManager.Instance.GetEffectData(411, 3);
-        var Effect9 = EffectManager.Instance.GetEffectData(122, 0);
-        var Effect10 = EffectManager.Instance.GetEffectData(132, 0);
+        var efAll = EffectManager.Instance.GetEffectData(201, 0);
+        var efHero = EffectManager.Instance.GetEffectData(301, 0);
+        var efChar = EffectManager.Instance.GetEffectData(401, 0);
+        var efGold = EffectManager.Instance.GetEffectData(112, 0);
+        var efGoldBoss = EffectManager.Instance.GetEffectData(142, 0);
+        var efMelee = EffectManager.Instance.GetEffectData(411, 1);
+        var efArcher = EffectManager.Instance.GetEffectData(411, 2);
+        var efMage = EffectManager.Instance.GetEffectData(411, 3);
+        var efGoldNormal = EffectManager.Instance.GetEffectData(122, 0);
+        var efGoldRare = EffectManager.Instance.GetEffectData(132, 0);
 
-        HeroData h = Hero.Instance.GetHeroData();
+        HeroData hero = Hero.Instance.GetHeroData();
 
-        lbValue1.text = string.Format("{0}", h.Lv + CharacterManager.Instance.LevelTotal);
-        lbValue2.text = Carry.ConvertToPercent(h.CritRateFinal);
-        lbValue3.text = Carry.ConvertToPercent(h.CritEffectFinal);
+        lbValue1.text = string.Format("{0}", hero.Lv + CharacterManager.Instance.LevelTotal);
+        lbValue2.text = Carry.ConvertToPercent(hero.CritRateFinal);
+        lbValue3.text = Carry.ConvertToPercent(hero.CritEffectFinal);
 
-        lbValue4.text = Carry.ConvertToPercent((1 + Effect1.EffectValue) * Effect2.EffectValue);
-        lbValue5.text = Carry.ConvertToPercent((1 + Effect1.EffectValue) * Effect3.EffectValue);
-        lbValue6.text = Carry.ConvertToPercent((1 + Effect1.EffectValue) * Effect3.EffectValue * Effect6.EffectValue);
-        lbValue7.text = Carry.ConvertToPercent((1 + Effect1.EffectValue) * Effect3.EffectValue * Effect7.EffectValue);
-        lbValue8.text = Carry.ConvertToPercent((1 + Effect1.EffectValue) * Effect3.EffectValue * Effect8.EffectValue);
-        lbValue9.text = Carry.ConvertToPercent(Effect4.EffectValue);
+        lbValue4.text = Carry.ConvertToPercent((1 + efAll.EffectValue) * efHero.EffectValue);
+        lbValue5.text = Carry.ConvertToPercent((1 + efAll.EffectValue) * efChar.EffectValue);
+        lbValue6.text = Carry.ConvertToPercent((1 + efAll.EffectValue) * efChar.EffectValue * efMelee.EffectValue);
+        lbValue7.text = Carry.ConvertToPercent((1 + efAll.EffectValue) * efChar.EffectValue * efArcher.EffectValue);
+        lbValue8.text = Carry.ConvertToPercent((1 + efAll.EffectValue) * efChar.EffectValue * efMage.EffectValue);
+        lbValue9.text = Carry.ConvertToPercent(efGold.EffectValue);
 
-        lbValue9_1.text = Carry.ConvertToPercent(Effect4.EffectValue * Effect5.EffectValue);
-        lbValue9_2.text = Carry.ConvertToPercent(Effect4.EffectValue * Effect10.EffectValue);
-        lbValue9_3.text = Carry.ConvertToPercent(Effect4.EffectValue * Effect9.EffectValue);
+        lbValue9_1.text = Carry.ConvertToPercent(efGold.EffectValue * efGoldBoss.EffectValue);
+        lbValue9_2.text = Carry.ConvertToPercent(efGold.EffectValue * efGoldRare.EffectValue);
+        lbValue9_3.text = Carry.ConvertToPercent(efGold.EffectValue * efGoldNormal.EffectValue);
 
         StatsData[] lstData = StatsManager.Instance.GetAllStats();
         for (int i = 0; i < lbValue10.Length; i++)
@@ -73,33 +73,33 @@ public class CurrentStats : MonoBehaviour, IListener
     {
         if (Event_Type == EVENT_TYPE.UPDATE_EFFECT)
         {
-            var Effect1 = EffectManager.Instance.GetEffectData(201, 0);
-            var Effect2 = EffectManager.Instance.GetEffectData(301, 0);
-            var Effect3 = EffectManager.Instance.GetEffectData(401, 0);
-            var Effect4 = EffectManager.Instance.GetEffectData(112, 0);
-            var Effect5 = EffectManager.Instance.GetEffectData(142, 0);
-            var Effect6 = EffectManager.Instance.GetEffectData(411, 1);
-            var Effect7 = EffectManager.Instance.GetEffectData(411, 2);
-            var Effect8 = EffectManager.Instance.GetEffectData(411, 3);
-            var Effect9 = EffectManager.Instance.GetEffectData(122, 0);
-            var Effect10 = EffectManager.Instance.GetEffectData(132, 0);
+            var efAll = EffectManager.Instance.GetEffectData(201, 0);
+            var efHero = EffectManager.Instance.GetEffectData(301, 0);
+            var efChar = EffectManager.Instance.GetEffectData(401, 0);
+            var efGold = EffectManager.Instance.GetEffectData(112, 0);
+            var efGoldBoss = EffectManager.Instance.GetEffectData(142, 0);
+            var efMelee = EffectManager.Instance.GetEffectData(411, 1);
+            var efArcher = EffectManager.Instance.GetEffectData(411, 2);
+            var efMage = EffectManager.Instance.GetEffectData(411, 3);
+            var efGoldNormal = EffectManager.Instance.GetEffectData(122, 0);
+            var efGoldRare = EffectManager.Instance.GetEffectData(132, 0);
 
-            HeroData h = Hero.Instance.GetHeroData();
+            HeroData hero = Hero.Instance.GetHeroData();
 
-            lbValue1.text = string.Format("{0}", h.Lv + CharacterManager.Instance.LevelTotal);
-            lbValue2.text = Carry.ConvertToPercent(h.CritRateFinal);
-            lbValue3.text = Carry.ConvertToPercent(h.CritEffectFinal);
+            lbValue1.text = string.Format("{0}", hero.Lv + CharacterManager.Instance.LevelTotal);
+            lbValue2.text = Carry.ConvertToPercent(hero.CritRateFinal);
+            lbValue3.text = Carry.ConvertToPercent(hero.CritEffectFinal);
 
-            lbValue4.text = Carry.ConvertToPercent((1 + Effect1.EffectValue) * Effect2.EffectValue);
-            lbValue5.text = Carry.ConvertToPercent((1 + Effect1.EffectValue) * Effect3.EffectValue);
-            lbValue6.text = Carry.ConvertToPercent((1 + Effect1.EffectValue) * Effect3.EffectValue * Effect6.EffectValue);
-            lbValue7.text = Carry.ConvertToPercent((1 + Effect1.EffectValue) * Effect3.EffectValue * Effect7.EffectValue);
-            lbValue8.text = Carry.ConvertToPercent((1 + Effect1.EffectValue) * Effect3.EffectValue * Effect8.EffectValue);
-            lbValue9.text = Carry.ConvertToPercent(Effect4.EffectValue);
+            lbValue4.text = Carry.ConvertToPercent((1 + efAll.EffectValue) * efHero.EffectValue);
+            lbValue5.text = Carry.ConvertToPercent((1 + efAll.EffectValue) * efChar.EffectValue);
+            lbValue6.text = Carry.ConvertToPercent((1 + efAll.EffectValue) * efChar.EffectValue * efMelee.EffectValue);
+            lbValue7.text = Carry.ConvertToPercent((1 + efAll.EffectValue) * efChar.EffectValue * efArcher.EffectValue);
+            lbValue8.text = Carry.ConvertToPercent((1 + efAll.EffectValue) * efChar.EffectValue * efMage.EffectValue);
+            lbValue9.text = Carry.ConvertToPercent(efGold.EffectValue);
 
-            lbValue9_1.text = Carry.ConvertToPercent(Effect4.EffectValue * Effect5.EffectValue);
-            lbValue9_2.text = Carry.ConvertToPercent(Effect4.EffectValue * Effect10.EffectValue);
-            lbValue9_3.text = Carry.ConvertToPercent(Effect4.EffectValue * Effect9.EffectValue);
+            lbValue9_1.text = Carry.ConvertToPercent(efGold.EffectValue * efGoldBoss.EffectValue);
+            lbValue9_2.text = Carry.ConvertToPercent(efGold.EffectValue * efGoldRare.EffectValue);
+            lbValue9_3.text = Carry.ConvertToPercent(efGold.EffectValue * efGoldNormal.EffectValue);
 
             StatsData[] lstData = StatsManager.Instance.GetAllStats();
             for (int i = 0; i < lbValue10.Length; i++)
