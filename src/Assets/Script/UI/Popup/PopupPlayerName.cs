@@ -23,7 +23,7 @@ public class PopupPlayerName : MonoBehaviour
     public void Save()
     {
         string name = txtName.text.Trim();
-        if (name == string.Empty || name == string.Empty)
+        if (name == string.Empty)
         {
             TopNotifi.Instance.OnShow("Name is empty");
             return;
